@@ -1,0 +1,14 @@
+using Autodesk.Bcg;
+using Microsoft.Practices.Unity;
+
+namespace Autodesk.C4R.Management.Client
+{
+    public static class ExecutionContextExtensions
+    {
+        public static IManagementClient GetManagementClient(this IExecutionContext context)
+        {
+            IUnityContainer unityContainer = context.Container;
+            return unityContainer.Resolve<IManagementClient>();
+        }
+    }
+}

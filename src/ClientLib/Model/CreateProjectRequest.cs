@@ -1,0 +1,14 @@
+using System.Net.Http;
+using System.Net.Http.Formatting;
+using Autodesk.Bcg;
+using Autodesk.Bcg.Net;
+using Autodesk.Bcg.Net.Http;
+
+namespace Autodesk.C4R.Management.Client.Model
+{
+    public class CreateProjectRequest : RestServiceRequest
+    {
+        public Project Project { get; set; }
+
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Formatting;
+using Autodesk.Bcg.Net.Http;
+
+namespace Autodesk.C4R.Management.Client.Model
+{
+    public class GetAllProjectsResponse : RestServiceResponse
+    {
+        public IEnumerable<Project> Projects;
+    }
+}

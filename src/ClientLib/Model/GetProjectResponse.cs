@@ -1,0 +1,11 @@
+using System.Net.Http;
+using System.Net.Http.Formatting;
+using Autodesk.Bcg.Net.Http;
+
+namespace Autodesk.C4R.Management.Client.Model
+{
+    public class GetProjectResponse : RestServiceResponse
+    {
+        public Project Project;
+    }
+}

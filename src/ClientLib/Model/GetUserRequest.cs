@@ -1,0 +1,18 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Formatting;
+using Autodesk.Bcg;
+using Autodesk.Bcg.Net;
+using Autodesk.Bcg.Net.Http;
+
+namespace Autodesk.C4R.Management.Client.Model
+{
+    public class GetUserRequest : RestServiceRequest
+    {
+        public GetUserRequest() : base(true, true, TimeSpan.FromMinutes(1), true)
+        {
+        }
+
+        public string Id;
+    }
+}
