@@ -1,5 +1,5 @@
 using Autodesk.Bcg;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Autodesk.C4R.Management.Client
 {

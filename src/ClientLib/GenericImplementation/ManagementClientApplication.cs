@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using Autodesk.Bcg;
 using Autodesk.Bcg.Net;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 
 namespace Autodesk.C4R.Management.Client
 {
