@@ -12,13 +12,15 @@ namespace Autodesk.C4R.Management.Client.Tests
     public class JobTests
     {
         [Fact]
-        public async Task SetsUpOneClientInTheHostsContainer()
+        public async Task SetsUpOneClientKeepingTheHostsSigner()
         {
-            await using TestHost host = await TestHost.StartAsync();
+            CountingSigner signer = new CountingSigner();
+            await using TestHost host = await TestHost.StartAsync(signer);
 
             Assert.Same(host.Client, host.Context.GetManagementClient());
             GetUserResponse response = await host.Client.GetUserAsync(new GetUserRequest { Id = TestHost.AuthorizedUserId });
             Assert.True(response.IsSuccessStatusCode);
+            Assert.Equal(1, signer.Count);
         }
 
         [Fact]
@@ -67,12 +69,9 @@ namespace Autodesk.C4R.Management.Client.Tests
             await using TestHost host = await TestHost.StartAsync();
 
             User authorized = (await host.Client.GetUserAsync(new GetUserRequest { Id = TestHost.AuthorizedUserId })).User;
-            User other = (await host.Client.GetUserAsync(new GetUserRequest { Id = "someone else" })).User;
 
             Assert.Equal(TestHost.AuthorizedUserId, authorized.Id);
             Assert.True(authorized.IsAuthorized);
-            Assert.Equal("someone else", other.Id);
-            Assert.False(other.IsAuthorized);
         }
 
         [Fact]

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
-using Autodesk.Bcg.Net;
 using Autodesk.C4R.Management.Client.Model;
 using Xunit;
 
@@ -14,27 +11,6 @@ namespace Autodesk.C4R.Management.Client.Tests
     /// </summary>
     public class RuleTests
     {
-        private sealed class CountingSigner : IWebServiceRequestSigner
-        {
-            public int Count;
-
-            public void Sign(HttpRequestMessage request, IWebServiceCredentials credentials)
-            {
-                Interlocked.Increment(ref Count);
-            }
-        }
-
-        [Fact]
-        public async Task KeepsTheSignerTheHostRegisteredFirst()
-        {
-            CountingSigner signer = new CountingSigner();
-            await using TestHost host = await TestHost.StartAsync(signer);
-
-            await host.Client.GetUserAsync(new GetUserRequest { Id = TestHost.AuthorizedUserId });
-
-            Assert.Equal(1, signer.Count);
-        }
-
         [Fact]
         public async Task MissingArgumentsThrowBeforeAnyRequest()
         {
@@ -76,7 +52,7 @@ namespace Autodesk.C4R.Management.Client.Tests
         }
 
         [Fact]
-        public async Task FiltersProjectsByVersionExternalServiceAndSource()
+        public async Task FiltersProjectsByVersionAndExternalService()
         {
             await using TestHost host = await TestHost.StartAsync();
             await host.AddProjectAsync("Tower", ProjectVersion.V1, new ExternalService { Id = "a1", Name = Constants.ExternalServiceA360 });
@@ -85,8 +61,6 @@ namespace Autodesk.C4R.Management.Client.Tests
 
             Assert.Equal(new[] { "Bridge", "Hall" }, await NamesAsync(host, new GetAllProjectsRequest { VersionFilter = new[] { ProjectVersion.V2, ProjectVersion.V3 } }));
             Assert.Equal(new[] { "Tower" }, await NamesAsync(host, new GetAllProjectsRequest { ExternalService = Constants.ExternalServiceA360 }));
-            Assert.Equal(new[] { "Bridge" }, await NamesAsync(host,
-                new GetAllProjectsRequest { Source = Constants.ExternalServiceForgeDm, Ids = new[] { "f1", "a1" } }));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Autodesk.Bcg;
 using Autodesk.Bcg.Net;
@@ -13,6 +15,19 @@ using Xunit;
 
 namespace Autodesk.C4R.Management.Client.Tests
 {
+    /// <summary>
+    /// A signer a host registers before the client application: counts the requests it is handed.
+    /// </summary>
+    internal sealed class CountingSigner : IWebServiceRequestSigner
+    {
+        public int Count;
+
+        public void Sign(HttpRequestMessage request, IWebServiceCredentials credentials)
+        {
+            Interlocked.Increment(ref Count);
+        }
+    }
+
     /// <summary>
     /// Does a host's part: starts the stand-in service, points MANAGEMENT_ENDPOINT at it,
     /// initializes the client application in a new execution context and takes the client.
