@@ -9,9 +9,7 @@ namespace Autodesk.C4R.Management.Client.Model.Marshal
     {
         protected async override Task MarshalAsync(CreateProjectResponse output, HttpResponseMessage input)
         {
-            CreateProjectResponse response = output;
-
-            response.Project = await input.Content.ReadAsAsync<Project>().ConfigureAwait(false);
+            output.Project = await input.Content.ReadAsAsync<Project>().ConfigureAwait(false);
         }
     }
 }

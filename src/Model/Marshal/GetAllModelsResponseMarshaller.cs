@@ -10,9 +10,7 @@ namespace Autodesk.C4R.Management.Client.Model.Marshal
         protected async override Task MarshalAsync(
             GetAllModelsResponse output, HttpResponseMessage input)
         {
-            GetAllModelsResponse response = output;
-
-            response.Models = await input.Content.ReadAsAsync<System.Collections.Generic.IEnumerable<ModelInfo>>().ConfigureAwait(false);
+            output.Models = await input.Content.ReadAsAsync<System.Collections.Generic.IEnumerable<ModelInfo>>().ConfigureAwait(false);
         }
     }
 }

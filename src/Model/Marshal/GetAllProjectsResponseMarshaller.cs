@@ -9,9 +9,7 @@ namespace Autodesk.C4R.Management.Client.Model.Marshal
     {
         protected async override Task MarshalAsync(GetAllProjectsResponse output, HttpResponseMessage input)
         {
-            GetAllProjectsResponse response = output;
-
-            response.Projects =
+            output.Projects =
                 await input.Content.ReadAsAsync<System.Collections.Generic.IEnumerable<Project>>().ConfigureAwait(false);
         }
     }

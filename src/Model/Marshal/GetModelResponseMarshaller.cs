@@ -9,9 +9,7 @@ namespace Autodesk.C4R.Management.Client.Model.Marshal
     {
         protected async override Task MarshalAsync(GetModelResponse output, HttpResponseMessage input)
         {
-            GetModelResponse response = output;
-
-            response.ModelInfo = await input.Content.ReadAsAsync<ModelInfo>().ConfigureAwait(false);
+            output.ModelInfo = await input.Content.ReadAsAsync<ModelInfo>().ConfigureAwait(false);
         }
     }
 }

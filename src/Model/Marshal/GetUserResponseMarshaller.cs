@@ -9,9 +9,7 @@ namespace Autodesk.C4R.Management.Client.Model.Marshal
     {
         protected async override Task MarshalAsync(GetUserResponse output, HttpResponseMessage input)
         {
-            GetUserResponse response = output;
-
-            response.User = await input.Content.ReadAsAsync<User>().ConfigureAwait(false);
+            output.User = await input.Content.ReadAsAsync<User>().ConfigureAwait(false);
         }
     }
 }

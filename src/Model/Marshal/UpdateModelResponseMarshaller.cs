@@ -9,9 +9,7 @@ namespace Autodesk.C4R.Management.Client.Model.Marshal
     {
         protected async override Task MarshalAsync(UpdateModelResponse output, HttpResponseMessage input)
         {
-            UpdateModelResponse response = output;
-
-            response.ModelInfo = await input.Content.ReadAsAsync<ModelInfo>().ConfigureAwait(false);
+            output.ModelInfo = await input.Content.ReadAsAsync<ModelInfo>().ConfigureAwait(false);
         }
     }
 }
