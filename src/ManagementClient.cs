@@ -49,11 +49,8 @@ namespace Autodesk.C4R.Management.Client
             //We can potentially make URL too long by explicitly specifying ids, so we must split into multiple queries.
             List<string> currentProjectIdList = new List<string>();
             int currentLength = -1;
-            var enumerator = request.Ids.GetEnumerator();
-            while (enumerator.MoveNext())
+            foreach (string projectId in request.Ids)
             {
-                string projectId = enumerator.Current;
-
                 int length = Uri.EscapeDataString(projectId).Length;
                 currentLength += 1 + length;
                 if (currentLength > 1800)
